@@ -1,4 +1,4 @@
-// Stand-in for PDFiumSharp's enums: the values Converter passes.
+// Stand-in for PDFiumSharp's enums.
 namespace PDFiumSharp.Enums;
 
 public enum PageOrientations { Normal }

@@ -1,4 +1,4 @@
-// Stand-in for PDFiumSharp: only what Converter calls, rendering through PDFium's C API.
+// Stand-in for PDFiumSharp on PDFium's C API.
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
@@ -47,7 +47,6 @@ public class PDFiumBitmap
     public void Save(Stream stream, double dpiX, double dpiY)
     {
         var image = new Bitmap(Width, Height, Width * 4, PixelFormat.Format32bppArgb, FPDFBitmap_GetBuffer(Handle));
-        image.SetResolution((float)dpiX, (float)dpiY);
         image.Save(stream, ImageFormat.Bmp);
     }
 }
