@@ -15,7 +15,7 @@ namespace PDFExporter
         private byte[] BmpToPng(byte[] bmp)
         {
             // The BMP bytes are decoded by System.Drawing and re-encoded as PNG.
-            var image = Image.FromStream(new MemoryStream(bmp));
+            using var image = Image.FromStream(new MemoryStream(bmp));
 
             var ms = new MemoryStream();
             image.Save(ms, ImageFormat.Png);
@@ -49,7 +49,7 @@ namespace PDFExporter
                 var fileTarget = Path.Combine(targetDirectory, string.Format("{0}.png", pageInt++));
 
 
-                var bit = new PDFiumBitmap(width, height, true);
+                using var bit = new PDFiumBitmap(width, height, true);
                 MemoryStream stream = new MemoryStream();
 
                 // The bitmap is always 1920×1080 whatever the page's size or aspect ratio, so

@@ -29,11 +29,12 @@ public class PdfPage(nint handle)
         FPDF_RenderPageBitmap(bitmap.Handle, handle, 0, 0, bitmap.Width, bitmap.Height, (int)orientation, (int)flags);
 }
 
-public class PDFiumBitmap
+public class PDFiumBitmap : IDisposable
 {
     [DllImport("pdfium")] static extern nint FPDFBitmap_Create(int width, int height, bool alpha);
     [DllImport("pdfium")] static extern bool FPDFBitmap_FillRect(nint bitmap, int x, int y, int width, int height, ulong color);
     [DllImport("pdfium")] static extern nint FPDFBitmap_GetBuffer(nint bitmap);
+    [DllImport("pdfium")] static extern void FPDFBitmap_Destroy(nint bitmap);
 
     internal readonly nint Handle;
     internal readonly int Width, Height;
@@ -46,7 +47,9 @@ public class PDFiumBitmap
 
     public void Save(Stream stream, double dpiX, double dpiY)
     {
-        var image = new Bitmap(Width, Height, Width * 4, PixelFormat.Format32bppArgb, FPDFBitmap_GetBuffer(Handle));
+        using var image = new Bitmap(Width, Height, Width * 4, PixelFormat.Format32bppArgb, FPDFBitmap_GetBuffer(Handle));
         image.Save(stream, ImageFormat.Bmp);
     }
+
+    public void Dispose() => FPDFBitmap_Destroy(Handle);
 }
