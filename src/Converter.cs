@@ -41,8 +41,8 @@ namespace PDFExporter
             PdfDocument doc = new PdfDocument(pdfPath, "password");
             foreach (var page in doc.Pages)
             {
-                var width = (int)(1920);
-                var height = (int)(1080);
+                var width = 1920;
+                var height = 1080;
 
                 // Files are numbered from 0 in page order; an existing file with the same name is
                 // overwritten.
