@@ -34,9 +34,9 @@ namespace PDFExporter
                 Directory.CreateDirectory(targetDirectory);
             }
 
-            var arr = new List<string>();
+            var paths = new List<string>();
 
-            var pageInt = 0;
+            var pageIndex = 0;
 
             PdfDocument doc = new PdfDocument(pdfPath, "password");
             foreach (var page in doc.Pages)
@@ -46,23 +46,23 @@ namespace PDFExporter
 
                 // Files are numbered from 0 in page order; an existing file with the same name is
                 // overwritten.
-                var fileTarget = Path.Combine(targetDirectory, string.Format("{0}.png", pageInt++));
+                var fileTarget = Path.Combine(targetDirectory, string.Format("{0}.png", pageIndex++));
 
 
-                using var bit = new PDFiumBitmap(width, height, true);
+                using var bitmap = new PDFiumBitmap(width, height, true);
                 MemoryStream stream = new MemoryStream();
 
                 // The bitmap is always 1920×1080 whatever the page's size or aspect ratio, so
                 // pages are stretched to fill it.
-                page.Render(bit, PageOrientations.Normal, RenderingFlags.None);
-                bit.Save(stream, 300d, 300d);
+                page.Render(bitmap, PageOrientations.Normal, RenderingFlags.None);
+                bitmap.Save(stream, 300d, 300d);
 
                 var png = BmpToPng(stream.ToArray());
 
                 File.WriteAllBytes(fileTarget, png);
-                arr.Add(fileTarget);
+                paths.Add(fileTarget);
             }
-            return arr.ToArray();
+            return paths.ToArray();
         }
     }
 }
